@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ResetPelletParent : MonoBehaviour
+{
+    public Transform temporaryParent;
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "Pellet")
+        {
+        }
+    }
+}
