@@ -7,6 +7,7 @@ public class ResetPelletParent : MonoBehaviour
     {
         if (other.tag == "Pellet")
         {
+            other.gameObject.transform.parent = temporaryParent;
         }
     }
 }
