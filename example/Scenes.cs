@@ -18,7 +18,7 @@ public static class Scenes
         var menu = Make("Menu Manager", 0, 0);
         menu.AddComponent<AudioSource>();
         var manager = menu.AddComponent<MenueManager>();
-        manager.clip = new AudioClip { name = "Click", length = 0.2f };
+        manager.clip = Clip("Click");
         manager.anim = Make("Transition", 0, 0).AddComponent<Animator>();
         Label("Title", "START / QUIT");
     }
@@ -26,7 +26,8 @@ public static class Scenes
     // walk w: the hint trigger, the source, the zone, then the exit
     static void Tutorial()
     {
-        var zone = Zone(0, 10, 3);
+        var zone = Trigger("Your Zone", 0, 10, 3, 2);
+        zone.tag = "YourZone";
         Players(zone, true);
         Fader(Make("Fader", 0, 0));
         var walkHint = Label("Hint 1", "WALK WITH W A S D").gameObject;
@@ -35,19 +36,12 @@ public static class Scenes
         sourceHint.SetActive(false);
         exitHint.SetActive(false);
 
-        var hintTrigger = Make("Hint Trigger", 0, 3);
-        Box(hintTrigger, 2, 1);
-        var swap = hintTrigger.AddComponent<ActivateDeactivateOnTrigger>();
+        var swap = Trigger("Hint Trigger", 0, 3, 2, 1).AddComponent<ActivateDeactivateOnTrigger>();
         swap.gameObjectsToDeactivate = new[] { walkHint };
         swap.gameObjectsToActivate = new[] { sourceHint };
-        swap.clip = new AudioClip { name = "Hint", length = 0.5f };
-
-        var source = Make("Source", 0, 6);
-        Box(source, 1, 1);
-        source.AddComponent<DropPellet>().newPellet = Pellet();
-
-        var exit = Make("Exit", 0, 13);
-        Box(exit, 2, 1);
+        swap.clip = Clip("Hint");
+        Trigger("Source", 0, 6, 1, 1).AddComponent<DropPellet>().newPellet = Pellet();
+        var exit = Trigger("Exit", 0, 13, 2, 1);
         exit.AddComponent<ChangeScene>().nextScene = "Level 1";
         exit.SetActive(false);
 
@@ -56,15 +50,15 @@ public static class Scenes
         collected.pelletHolder = zone.transform;
         collected.gameObjectsToDeactivate = new[] { sourceHint };
         collected.gameObjectsToActivate = new[] { exitHint, exit };
-        collected.clip = new AudioClip { name = "Exit", length = 0.5f };
-
+        collected.clip = Clip("Exit");
         Eyes(true, -4, 3);
     }
 
     // w to the conveyor, wait for a pellet, s through the eyes into the zone
     static void Level()
     {
-        var zone = Zone(2, -6, 8);
+        var zone = Trigger("Your Zone", 2, -6, 8, 2);
+        zone.tag = "YourZone";
         var sourceZone = Make("Source Zone", 0, 0);
         Players(zone, false);
 
@@ -84,27 +78,21 @@ public static class Scenes
         health.health = 100;
         health.subtractionAmount = 200;
         health.healthBar = Make("Health Bar", 0, 0).AddComponent<Slider>();
-        health.clip = new AudioClip { name = "Hurt", length = 0.5f };
+        health.clip = Clip("Hurt");
         var replay = game.AddComponent<PressEnterToReplay>();
         replay.fader = fader;
         replay.nextScene = "Menu";
 
-        var container = Make("Behaelter", 0, 0);
-        Box(container, 6, 3).center = new Vector3(2.5f, 0, 0);
+        var container = Trigger("Behaelter", 0, 0, 6, 3);
+        container.GetComponent<BoxCollider>().center = new Vector3(2.5f, 0, 0);
         var movement = container.AddComponent<BehaelterMovement>();
         movement.pellet = Pellet();
         movement.movingObject = container;
         movement.pelletHolder = Make("Pellet Holder", 0, 0, container).transform;
         container.AddComponent<MakePelletChild>().pelletHolder = movement.pelletHolder;
         Make("Spawner", 10, 4).AddComponent<BehaelterSpawner>().objectToSpawn = container.Prefab();
-
-        var conveyor = Make("Conveyor", 5, 4);
-        Box(conveyor, 20, 3);
-        conveyor.AddComponent<ResetPelletParent>().temporaryParent = sourceZone.transform;
-        var end = Make("Conveyor End", -2, 4);
-        Box(end, 1, 3);
-        end.AddComponent<DeletePelletsOnCollision>();
-
+        Trigger("Conveyor", 5, 4, 20, 3).AddComponent<ResetPelletParent>().temporaryParent = sourceZone.transform;
+        Trigger("Conveyor End", -2, 4, 1, 3).AddComponent<DeletePelletsOnCollision>();
         Eyes(false, 0, -2, 4, -2);
     }
 
@@ -130,10 +118,8 @@ public static class Scenes
             visualisator.pelletHolder = zone.transform;
             visualisator.newPellet = delivered;
             visualisator.audioSrc = sound;
-            visualisator.collectSound = new AudioClip { name = "Collect", length = 0.3f };
-            var needle = Make("Needle", 4 * i - 4, 0.7f, player);
-            needle.tag = "PlayerNeedle";
-            Box(needle, 0.2f, 0.2f);
+            visualisator.collectSound = Clip("Collect");
+            Trigger("Needle", 4 * i - 4, 0.7f, 0.2f, 0.2f, player).tag = "PlayerNeedle";
         }
         var midpoint = Make("Midpoint", 0, 0).AddComponent<CalculateMidpoint>();
         midpoint.playerOne = GameObject.Find("Player (1)").transform;
@@ -151,8 +137,7 @@ public static class Scenes
         for (int i = 0; i < manager.eyes.Length; i++)
         {
             float x = places[2 * i], z = places[2 * i + 1];
-            var eye = manager.eyes[i] = Make("Eye (" + (i + 1) + ")", x, z, manager.gameObject);
-            Box(eye, 2, 2);
+            var eye = manager.eyes[i] = Trigger("Eye (" + (i + 1) + ")", x, z, 2, 2, manager.gameObject);
             eye.AddComponent<Animator>();
             eye.AddComponent<LookAtEye>().watchAtPlayerOne = i == 0;
             var single = eye.AddComponent<SingleEye>();
@@ -169,19 +154,10 @@ public static class Scenes
 
     static GameObject Pellet()
     {
-        var pellet = Make("Pellet", 0, 0);
+        var pellet = Trigger("Pellet", 0, 0, 1, 1);
         pellet.tag = "Pellet";
-        Box(pellet, 1, 1);
         pellet.AddComponent<PelletKiller>();
         return pellet.Prefab();
-    }
-
-    static GameObject Zone(float x, float z, float width)
-    {
-        var zone = Make("Your Zone", x, z);
-        zone.tag = "YourZone";
-        Box(zone, width, 2);
-        return zone;
     }
 
     static ScreenFader Fader(GameObject owner)
@@ -192,6 +168,8 @@ public static class Scenes
         return fader;
     }
 
+    static AudioClip Clip(string name) => new AudioClip { name = name, length = 0.5f };
+
     static Text Label(string name, string text = "")
     {
         var label = Make(name, 0, 0).AddComponent<Text>();
@@ -199,12 +177,13 @@ public static class Scenes
         return label;
     }
 
-    static BoxCollider Box(GameObject owner, float width, float depth)
+    static GameObject Trigger(string name, float x, float z, float width, float depth, GameObject parent = null)
     {
-        var box = owner.AddComponent<BoxCollider>();
+        var made = Make(name, x, z, parent);
+        var box = made.AddComponent<BoxCollider>();
         box.size = new Vector3(width, 1, depth);
         box.isTrigger = true;
-        return box;
+        return made;
     }
 
     static GameObject Make(string name, float x, float z, GameObject parent = null)

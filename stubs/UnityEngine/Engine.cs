@@ -70,10 +70,7 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours()
-        {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
-        }
+        static List<MonoBehaviour> Behaviours() => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
         static void Send(string message)
         {
@@ -97,26 +94,26 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (var pair in now.Except(touching))
+            foreach (var (a, b) in now.Except(touching))
             {
-                Touch("OnTriggerEnter", pair);
+                Touch("OnTriggerEnter", a, b);
             }
-            foreach (var pair in touching.Except(now).Where(p => colliders.Contains(p.Item1) && colliders.Contains(p.Item2)))
+            foreach (var (a, b) in touching.Except(now).Where(p => colliders.Contains(p.Item1) && colliders.Contains(p.Item2)))
             {
-                Touch("OnTriggerExit", pair);
+                Touch("OnTriggerExit", a, b);
             }
             touching = now;
         }
 
-        static void Touch(string message, (Collider a, Collider b) pair)
+        // the message goes to the behaviours of both objects
+        static void Touch(string message, Collider a, Collider b)
         {
-            foreach (var behaviour in pair.a.gameObject.components.OfType<MonoBehaviour>().Where(b => b.enabled))
+            foreach (var (self, other) in new[] { (a, b), (b, a) })
             {
-                behaviour.Send(message, pair.b);
-            }
-            foreach (var behaviour in pair.b.gameObject.components.OfType<MonoBehaviour>().Where(b => b.enabled))
-            {
-                behaviour.Send(message, pair.a);
+                foreach (var behaviour in self.gameObject.components.OfType<MonoBehaviour>().Where(m => m.enabled))
+                {
+                    behaviour.Send(message, other);
+                }
             }
         }
     }
@@ -147,71 +144,41 @@ namespace UnityEngine
         public static HashSet<string> held = new HashSet<string>();
         public static HashSet<string> before = new HashSet<string>();
 
-        public static bool GetKey(string name)
-        {
-            return held.Contains(name);
-        }
+        public static bool GetKey(string name) => held.Contains(name);
 
-        public static bool GetKeyDown(string name)
-        {
-            return held.Contains(name) && !before.Contains(name);
-        }
+        public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return GetKeyDown(key.ToString().ToLower());
-        }
+        public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLower());
 
-        public static float GetAxis(string axisName)
-        {
-            return axisName == "Horizontal" ? Axis("d", "right") - Axis("a", "left") : Axis("w", "up") - Axis("s", "down");
-        }
+        public static float GetAxis(string axisName) => axisName == "Horizontal" ? Axis("d", "right") - Axis("a", "left") : Axis("w", "up") - Axis("s", "down");
 
-        static float Axis(string key, string arrow)
-        {
-            return GetKey(key) || GetKey(arrow) ? 1 : 0;
-        }
+        static float Axis(string key, string arrow) => GetKey(key) || GetKey(arrow) ? 1 : 0;
     }
 
     public static class Random
     {
         static System.Random generator = new System.Random();
 
-        public static float Range(float min, float max)
-        {
-            return min + generator.Next(1000001) / 1000000f * (max - min);
-        }
+        public static float Range(float min, float max) => min + generator.Next(1000001) / 1000000f * (max - min);
 
-        public static int Range(int min, int max)
-        {
-            return generator.Next(min, max);
-        }
+        public static int Range(int min, int max) => generator.Next(min, max);
     }
 
     public static class Mathf
     {
-        public static float Sin(float f)
-        {
-            return MathF.Sin(f);
-        }
+        public static float Sin(float f) => MathF.Sin(f);
     }
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.Error.WriteLine(message);
-        }
+        public static void Log(object message) => Console.Error.WriteLine(message);
     }
 
     public static class Application
     {
         public static bool hasQuit;
 
-        public static void Quit()
-        {
-            hasQuit = true;
-        }
+        public static void Quit() => hasQuit = true;
     }
 }
 
@@ -229,14 +196,8 @@ namespace UnityEngine.SceneManagement
         internal static string next;
         internal static string active;
 
-        public static void LoadScene(string sceneName)
-        {
-            next = sceneName;
-        }
+        public static void LoadScene(string sceneName) => next = sceneName;
 
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = active };
-        }
+        public static Scene GetActiveScene() => new Scene { name = active };
     }
 }

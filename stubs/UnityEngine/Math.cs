@@ -24,10 +24,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => (N.Vector3)a * d;
         public static Vector3 operator /(Vector3 a, float d) => (N.Vector3)a / d;
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return N.Vector3.Distance(a, b);
-        }
+        public static float Distance(Vector3 a, Vector3 b) => N.Vector3.Distance(a, b);
     }
 
     public struct Quaternion
@@ -43,15 +40,9 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion(N.Quaternion.Identity);
 
         // Unity turns z degrees around z, then x around x, then y around y
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return new Quaternion(N.Quaternion.CreateFromYawPitchRoll(y * degree, x * degree, z * degree));
-        }
+        public static Quaternion Euler(float x, float y, float z) => new Quaternion(N.Quaternion.CreateFromYawPitchRoll(y * degree, x * degree, z * degree));
 
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return Euler(-MathF.Asin(forward.y / ((N.Vector3)forward).Length()) / degree, MathF.Atan2(forward.x, forward.z) / degree, 0);
-        }
+        public static Quaternion LookRotation(Vector3 forward) => Euler(-MathF.Asin(forward.y / ((N.Vector3)forward).Length()) / degree, MathF.Atan2(forward.x, forward.z) / degree, 0);
 
         public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
         {
@@ -59,10 +50,7 @@ namespace UnityEngine
             return angle == 0 ? to : new Quaternion(N.Quaternion.Slerp(from.q, to.q, MathF.Min(1, maxDegreesDelta / angle)));
         }
 
-        public static Quaternion Inverse(Quaternion rotation)
-        {
-            return new Quaternion(N.Quaternion.Inverse(rotation.q));
-        }
+        public static Quaternion Inverse(Quaternion rotation) => new Quaternion(N.Quaternion.Inverse(rotation.q));
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
         public static Vector3 operator *(Quaternion rotation, Vector3 point) => N.Vector3.Transform(point, rotation.q);

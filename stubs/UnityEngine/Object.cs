@@ -60,15 +60,9 @@ namespace UnityEngine
             return clone;
         }
 
-        public static void Destroy(Object obj)
-        {
-            Engine.doomed.Add((GameObject)obj);
-        }
+        public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
 
-        public static T FindObjectOfType<T>() where T : Component
-        {
-            return GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-        }
+        public static T FindObjectOfType<T>() where T : Component => GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 
     public class GameObject : Object
@@ -89,10 +83,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
+        public void SetActive(bool value) => activeSelf = value;
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -101,10 +92,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() where T : Component
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
         {
@@ -113,15 +101,9 @@ namespace UnityEngine
                 .ToArray();
         }
 
-        public static GameObject Find(string name)
-        {
-            return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
+        public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        }
+        public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 
         // for the host: takes this object and its children out of the scene, to be cloned by Instantiate
         public GameObject Prefab()
@@ -140,20 +122,11 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
 
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-        public T GetComponentInParent<T>() where T : Component
-        {
-            return GetComponent<T>() ?? transform.parent?.GetComponentInParent<T>();
-        }
+        public T GetComponentInParent<T>() where T : Component => GetComponent<T>() ?? transform.parent?.GetComponentInParent<T>();
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
-        {
-            return gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => gameObject.GetComponentsInChildren<T>(includeInactive);
     }
 
     public class Behaviour : Component
@@ -165,10 +138,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine)
-        {
-            Engine.Resume(this, routine);
-        }
+        public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
 
         // calls the script's message, as Unity does by name; an exception is printed and the frame goes on
         internal void Send(string message, params object[] args)
@@ -219,14 +189,8 @@ namespace UnityEngine
             }
         }
 
-        public void Translate(float x, float y, float z)
-        {
-            position += rotation * new Vector3(x, y, z);
-        }
+        public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 
-        public void LookAt(Vector3 worldPosition)
-        {
-            rotation = Quaternion.LookRotation(worldPosition - position);
-        }
+        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
     }
 }

@@ -27,10 +27,7 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
-        public void Move(Vector3 motion)
-        {
-            transform.position += motion;
-        }
+        public void Move(Vector3 motion) => transform.position += motion;
     }
 
     public class Rigidbody : Component
@@ -69,15 +66,9 @@ namespace UnityEngine
     {
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        public void SetBool(string name, bool value)
-        {
-            bools[name] = value;
-        }
+        public void SetBool(string name, bool value) => bools[name] = value;
 
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out var value) && value;
-        }
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }
 
     public class Material : Object
