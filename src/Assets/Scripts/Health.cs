@@ -10,7 +10,7 @@ public class Health : MonoBehaviour
     public Slider healthBar;
 
     public float startPitch = 1.0f;
-    private AudioSource audioScr;
+    private AudioSource audioSrc;
     public AudioClip clip;
 
     // Start is called before the first frame update
@@ -19,8 +19,8 @@ public class Health : MonoBehaviour
         countdown = GetComponent<Countdown>();
         healthBar.maxValue = health;
         healthBar.value = health;
-        audioScr = GetComponent<AudioSource>();
-        audioScr.pitch = startPitch;
+        audioSrc = GetComponent<AudioSource>();
+        audioSrc.pitch = startPitch;
     }
 
     // Update is called once per frame
@@ -46,11 +46,11 @@ public class Health : MonoBehaviour
             }
 
             Debug.Log("playing");
-            if (!audioScr.isPlaying && health > 0)
+            if (!audioSrc.isPlaying && health > 0)
             {
 
-                audioScr.PlayOneShot(clip);
-                audioScr.pitch -= 0.1f;
+                audioSrc.PlayOneShot(clip);
+                audioSrc.pitch -= 0.1f;
             }
 
         }
